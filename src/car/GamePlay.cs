@@ -113,4 +113,28 @@ public class CarGameplay : MonoBehaviour {
 
 
 }
+
+// the level's game state: started, failed, and the screens it shows
+public class GamePlay : MonoBehaviour {
+    public static bool trollyAttached;
+    public static bool GameStart;
+    public GameObject levelFailedScreen, collisionScreen;
+
+    void Start () {
+        GameStart = true;
+    }
+
+    public void levelFailed()
+    {
+        GameStart = false;
+        levelFailedScreen.SetActive(true);
+    }
+    //collision screen shown for a moment
+    public IEnumerator collisioneffect()
+    {
+        collisionScreen.SetActive(true);
+        yield return new WaitForSeconds(1);
+        collisionScreen.SetActive(false);
+    }
+}
 //end
