@@ -61,7 +61,7 @@ public class PlayerCameraATM : MonoBehaviour
 
         if (!followVelocity)
         {
-            wantedRotationAngle = target.transform.eulerAngles.y;
+            wantedRotationAngle = target.eulerAngles.y;
         }
 
         if (target)
