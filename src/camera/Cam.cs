@@ -25,7 +25,7 @@ public class Cam : MonoBehaviour {
 	
 		for (int i = 1; i < cam.Length; i++) {
 
-			cam [i].GetComponent<Camera> ().enabled = false;
+			cam [i].enabled = false;
 			cam [i].GetComponent<AudioListener> ().enabled = false;
 		}
 
@@ -48,7 +48,7 @@ public class Cam : MonoBehaviour {
 		
 		for (int i = 0; i < cam.Length; i++) {
 			
-			cam [i].GetComponent<Camera> ().enabled = false;
+			cam [i].enabled = false;
 			cam [i].GetComponent<AudioListener> ().enabled = false;
 		}
 
@@ -85,7 +85,7 @@ public class Cam : MonoBehaviour {
 
 
 
-		cam [camNumber].GetComponent<Camera> ().enabled = true;
+		cam [camNumber].enabled = true;
 		cam [camNumber].GetComponent<AudioListener> ().enabled = true;
 	}
 
