@@ -61,11 +61,11 @@ public class CarGameplay : MonoBehaviour {
         {
 
             Debug.Log("collision");
-            foreach (ContactPoint objCollison in collision.contacts)
+            foreach (ContactPoint contactPoint in collision.contacts)
             {
 				if (!ispartical) {
 					
-					Instantiate (partical_prefab, objCollison.point, Quaternion.identity);
+					Instantiate (partical_prefab, contactPoint.point, Quaternion.identity);
 					particalobject = GameObject.Find ("explosion_asteroid(Clone)");
 					killSelf (2);
 					ispartical = true;
