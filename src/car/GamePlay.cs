@@ -137,4 +137,3 @@ public class GamePlay : MonoBehaviour {
         collisionScreen.SetActive(false);
     }
 }
-//end
